@@ -5,4 +5,3 @@ using Microsoft.JSInterop;
 using ClockWorksClientPortal.Client.Blazor.Components;
 using Blazored.Modal;
 using MitaLix.Common.Client.Blazor.Components.Messages;
-using MitaLix.Common.Client.Blazor.Components.General;

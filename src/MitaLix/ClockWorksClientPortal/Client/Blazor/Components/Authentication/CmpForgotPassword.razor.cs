@@ -17,7 +17,7 @@ using MitaLix.Common.Client.Blazor.Entity.Common;
 
 namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
 {
-    public partial class CmpForgotPassword
+    public partial class CmpForgotPassword : IDisposable
     {
         #region MODELS
 

@@ -1,0 +1,7 @@
+namespace MitaLix.ClockWorksClientPortal.Entity.Authentication.Mfa
+{
+    public class VerifyMfaCodeRespModel
+    {
+        public eUserAuthenticationResultTypeModel Result { get; set; }
+    }
+}

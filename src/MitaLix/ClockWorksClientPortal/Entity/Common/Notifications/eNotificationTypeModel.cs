@@ -1,0 +1,7 @@
+namespace MitaLix.ClockWorksClientPortal.Entity.Common.Notifications
+{
+    public enum eNotificationTypeModel
+    {
+        Email,
+    }
+}
