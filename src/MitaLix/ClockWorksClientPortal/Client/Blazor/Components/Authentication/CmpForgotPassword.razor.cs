@@ -194,7 +194,7 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
         /// Returns void, so the framework re-renders only once, at the first await. The
         /// StateHasChanged call at the end is what shows the outcome.
         /// </summary>
-        private async void btnSubmitInitateClick()
+        private async void btnSubmitInitiateClick()
         {
             // Drops repeated submits while a request is pending. The finally block clears the
             // flag, so an exception from the service still lets the user retry.
