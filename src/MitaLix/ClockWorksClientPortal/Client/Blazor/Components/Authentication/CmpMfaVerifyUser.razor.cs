@@ -96,18 +96,18 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
             try
             {
                 // Only the code is sent; the chosen channel is not part of this request.
-                var obj = await authService.VerifyMfaCodeAsync(new VerifyMfaCodeReqModel()
+                var verifyResp = await authService.VerifyMfaCodeAsync(new VerifyMfaCodeReqModel()
                 {
                     VerificationCode = _verificationCode,
                 });
-                if(obj != null)
+                if(verifyResp != null)
                 {
-                    if (obj.Result == eUserAuthenticationResultTypeModel.Success)
+                    if (verifyResp.Result == eUserAuthenticationResultTypeModel.Success)
                     {
 
                         navManager.NavigateTo(SuccessfulMfaUrl);
                     }
-                    else if (obj.Result == eUserAuthenticationResultTypeModel.SuccessButNeedToChangePassword)
+                    else if (verifyResp.Result == eUserAuthenticationResultTypeModel.SuccessButNeedToChangePassword)
                     {
 
                         navManager.NavigateTo(ForceChangePasswordUrl);
@@ -116,7 +116,7 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
                     {
                         // The user message comes from the attribute on the result value, and a
                         // null message shows as "Failed - ".
-                        string messageToUser = obj.Result.GetAttribute<UserAuthenticationResultTypeModelAttribute>().MessageToUser ?? "";
+                        string messageToUser = verifyResp.Result.GetAttribute<UserAuthenticationResultTypeModelAttribute>().MessageToUser ?? "";
                         _errorMessage = $"Failed - {messageToUser}";
                         // The click lambda returns at the first await, so changes made after it
                         // render only through this call.
