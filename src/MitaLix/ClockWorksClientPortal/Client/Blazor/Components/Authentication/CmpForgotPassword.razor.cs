@@ -215,7 +215,7 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
                 // A null response counts as a failure.
                 if (initiateResp?.IsSuccessful ?? false)
                 {
-                    _infoMessage = $"An email has been sent to you containing a one-time password (OTP).  Please check your email and enter the OTP below.";
+                    _infoMessage = "An email has been sent to you containing a one-time password (OTP).  Please check your email and enter the OTP below.";
                     // Setting this switches the markup to the OTP form. It is only set on success,
                     // so a failed send keeps the user on the email step.
                     _emailAddress = _forgotUserPasswordInitiateModel.EmailAddress;
@@ -265,8 +265,6 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
                     var reason = resetResp?.ForgotPasswordFailedReason ?? default;
                     _errorMessage = reason.GetAttribute<ForgotPasswordFailedReasonModelAttribute>()?.MessageToUser ?? "Failed.";
                 }
-
-                resetResp = null;
             }
             finally
             {

@@ -126,7 +126,7 @@ namespace MitaLix.ClockWorksClientPortal.Client.Blazor.Components.Authentication
                 else
                 {
                     // A null response counts as a failure.
-                    _errorMessage = $"Failed.  Please try again.";
+                    _errorMessage = "Failed.  Please try again.";
                     StateHasChanged();
                 }
             }
